@@ -189,7 +189,7 @@ namespace RenleLia {
             if (QuaveNor == null)
                 QuaveNor = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\QuaveNor.com");
 
-            int CurLang = 0;
+            int CurLang = (int)PaletteModeManager.SparkleBlue;
             if (QuaveNor != null)
                 CurLang = Convert.ToInt32(QuaveNor.GetValue("CurSkin", PaletteModeManager.SparkleBlue));
             if (QuaveNor != null)

@@ -41,7 +41,7 @@ namespace RenleLia
 		private System.Windows.Forms.Label				_lblInfo;
 		private int										_nInterval = 10;
 		private int										_nPitch = 4;
-		private int										_nTimeOut = 3;
+		private int										_nTimeOut = 1000;
 		private System.Drawing.Image					_image = null;
 		private System.ComponentModel.IContainer		components;
 		private string									_strInfo;
@@ -59,8 +59,7 @@ namespace RenleLia
 		{
 			get
 			{
-				// Stored in milliseconds, so integer division turns it back to seconds; the
-				// initial value 3 reads back as 0 until TimeOut is set.
+				// Stored in milliseconds, so integer division turns it back to seconds.
 				return _nTimeOut/1000;
 			}
 
@@ -236,6 +235,8 @@ namespace RenleLia
 		{
 			// Only place the window when sliding up, so hiding starts from wherever it currently
 			// is. It starts just below the screen's bottom edge, 50 pixels in from the right.
+			// Shown first, so that it is placed with the size that the first Show scales it to.
+			Show();
 			if(!_bHide)
 			{
 				Location = new Point(Screen.PrimaryScreen.Bounds.Right - Size.Width - 50, Screen.PrimaryScreen.Bounds.Bottom);
@@ -244,7 +245,6 @@ namespace RenleLia
 			_lblInfo.Text = _strInfo;
 			_pctLogo.Image = _image;
 			
-			Show();
 			_tmrMove.Start();
 		}
 
