@@ -457,17 +457,24 @@ namespace RenleLia {
                 }
             }
             // CreateSubKey under HKEY_LOCAL_MACHINE needs write access to that hive; the
-            // Wow6432Node path is tried only when the first call returns null, and if both fail
-            // nothing is saved while the dialog still closes.
-            RegistryKey QuaveNor = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\QuaveNor.com");
-            if (QuaveNor == null)
-                QuaveNor = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Wow6432Node\QuaveNor.com");
-            if (QuaveNor != null) {
-                // The skin is saved as the numeric enum value, which GetCurSkin casts back; the
-                // language is saved as the combo box index.
-                QuaveNor.SetValue("CurSkin", Convert.ToInt32(TextToSkin(krCB_ChangeSkin.Text)), RegistryValueKind.DWord);
-                QuaveNor.SetValue("CurLang", CurLang, RegistryValueKind.DWord);
-                QuaveNor.Close();
+            // Wow6432Node path is tried only when the first call returns null, and if both return
+            // null nothing is saved while the dialog still closes. Without that access the user is
+            // shown why nothing was saved, and the dialog closes too.
+            try {
+                RegistryKey QuaveNor = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\QuaveNor.com");
+                if (QuaveNor == null)
+                    QuaveNor = Registry.LocalMachine.CreateSubKey(@"SOFTWARE\Wow6432Node\QuaveNor.com");
+                if (QuaveNor != null) {
+                    // The skin is saved as the numeric enum value, which GetCurSkin casts back; the
+                    // language is saved as the combo box index.
+                    QuaveNor.SetValue("CurSkin", Convert.ToInt32(TextToSkin(krCB_ChangeSkin.Text)), RegistryValueKind.DWord);
+                    QuaveNor.SetValue("CurLang", CurLang, RegistryValueKind.DWord);
+                    QuaveNor.Close();
+                }
+            } catch (UnauthorizedAccessException ex) {
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
+            } catch (System.Security.SecurityException ex) {
+                MessageBox.Show(ex.Message, Text, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             // The new settings are only written here; the open dialog keeps its current captions
             // and palette, and they take effect the next time they are read from the registry.

@@ -189,7 +189,7 @@ namespace RenleLia
 			// 
 			// tmrMove
 			// 
-			this._tmrMove.Interval = 1000;
+			this._tmrMove.Interval = 10;
 			this._tmrMove.Tick += new System.EventHandler(this.TmrMoveTick);
 			// 
 			// lblInfo

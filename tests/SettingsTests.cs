@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ComponentFactory.Krypton.Toolkit;
 using Microsoft.Win32;
@@ -71,6 +72,33 @@ namespace RenleLia.Tests {
             Click(form, "btn_OK", "Sparcle Orange", "Polski");
             Assert.Equal((int)PaletteModeManager.SparkleOrange, Saved("CurSkin"));
             Assert.Equal(14, Saved("CurLang"));
+        }
+
+        [DllImport("libc")]
+        private static extern int seteuid(int euid);
+
+        [Fact]
+        public void OkWithoutWriteAccessShowsWhyAndCloses() {
+            SaveSettings(PaletteModeManager.Office2007Blue, 0);
+            FormSettings form = Open();
+            string title = null;
+            EventHandler idle = (sender, e) => {
+                Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Modal);
+                if (box != null) {
+                    title = box.Text;
+                    box.Close();
+                }
+            };
+            Application.Idle += idle;
+            // As the user nobody, the registry folder that root made can be read but not written.
+            Assert.Equal(0, seteuid(65534));
+            try {
+                Click(form, "btn_OK", "System", "Polski");
+            } finally {
+                seteuid(0);
+                Application.Idle -= idle;
+            }
+            Assert.Equal("Settings", title);
         }
 
         [Fact]
