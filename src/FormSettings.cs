@@ -189,12 +189,12 @@ namespace RenleLia {
             if (QuaveNor == null)
                 QuaveNor = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\QuaveNor.com");
 
-            int CurLang = (int)PaletteModeManager.SparkleBlue;
+            int CurSkin = (int)PaletteModeManager.SparkleBlue;
             if (QuaveNor != null)
-                CurLang = Convert.ToInt32(QuaveNor.GetValue("CurSkin", PaletteModeManager.SparkleBlue));
+                CurSkin = Convert.ToInt32(QuaveNor.GetValue("CurSkin", PaletteModeManager.SparkleBlue));
             if (QuaveNor != null)
                 QuaveNor.Close();
-            res = (PaletteModeManager)CurLang;
+            res = (PaletteModeManager)CurSkin;
             return res;
         }
 
