@@ -181,7 +181,6 @@ namespace RenleLia {
 
 
         private PaletteModeManager GetCurSkin() {
-            PaletteModeManager res;
             // The key is looked up first at its plain path and then under Wow6432Node, so a value
             // written by either a 32-bit or a 64-bit process is found; if neither exists the
             // default is used.
@@ -194,23 +193,20 @@ namespace RenleLia {
                 CurSkin = Convert.ToInt32(QuaveNor.GetValue("CurSkin", PaletteModeManager.SparkleBlue));
             if (QuaveNor != null)
                 QuaveNor.Close();
-            res = (PaletteModeManager)CurSkin;
-            return res;
+            return (PaletteModeManager)CurSkin;
         }
 
         private int GetCurLang() {
-            int res;
             RegistryKey QuaveNor = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\QuaveNor.com");
             if (QuaveNor == null)
                 QuaveNor = Registry.LocalMachine.OpenSubKey(@"SOFTWARE\Wow6432Node\QuaveNor.com");
 
             int CurLang = 0;
             if (QuaveNor != null)
-                CurLang = Convert.ToInt32(QuaveNor.GetValue("CurLang", (int)0));
+                CurLang = Convert.ToInt32(QuaveNor.GetValue("CurLang", 0));
             if (QuaveNor != null)
                 QuaveNor.Close();
-            res = CurLang;
-            return res;
+            return CurLang;
         }
 
         /// <summary>
